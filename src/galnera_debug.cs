@@ -74,17 +74,18 @@ namespace db
                     // unreadable file sets iRead to 1, so logging stays on.
                     if (iRead != -1 && (ushort)iRead != 0x30)
                     {
-                        StreamWriter sw = new StreamWriter(filepath + "galnera_debug_message.txt", true);
-                        sw.Write(msg);
-                        sw.Close();
+                        using (StreamWriter sw = new StreamWriter(filepath + "galnera_debug_message.txt", true))
+                            sw.Write(msg);
                     }
-
-                    if (sr != null)
-                        sr.Close();
                 }
                 catch
                 {
                     Console.WriteLine("Please create the folder '" + filepath + "' dleedebug.");
+                }
+                finally
+                {
+                    if (sr != null)
+                        sr.Close();
                 }
             }
         }
