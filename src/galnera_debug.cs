@@ -35,7 +35,7 @@ namespace db
 
                     if (iRead != -1)
                     {
-                        if ((ushort)iRead != 0x30)
+                        if (iRead != 0x30)
                             db_switch = 1; //For ON
                         else
                             db_switch = 0; //For OFF. 
@@ -72,7 +72,7 @@ namespace db
                 {
                     // Logs unless the setting file is empty or starts with '0'; a missing or
                     // unreadable file sets iRead to 1, so logging stays on.
-                    if (iRead != -1 && (ushort)iRead != 0x30)
+                    if (iRead != -1 && iRead != 0x30)
                     {
                         using (StreamWriter sw = new StreamWriter(filepath + "galnera_debug_message.txt", true))
                             sw.Write(msg);
